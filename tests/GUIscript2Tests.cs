@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -71,7 +72,9 @@ public class GUIscript2Tests {
 		{
 			Match button = Regex.Match(line.TrimEnd() + " ", @"^button \(([-\d.]+),([-\d.]+) ([\d.]+)x([\d.]+)\) (.*)$");
 			if (button.Success && (button.Groups[5].Value.Contains("\"" + what + "\" ") || button.Groups[5].Value.Contains("=" + what + " ")))
-				return Frame("click " + (float.Parse(button.Groups[1].Value) + float.Parse(button.Groups[3].Value) / 2) + " " + (float.Parse(button.Groups[2].Value) + float.Parse(button.Groups[4].Value) / 2));
+				return Frame(string.Format(CultureInfo.InvariantCulture, "click {0} {1}",
+					float.Parse(button.Groups[1].Value, CultureInfo.InvariantCulture) + float.Parse(button.Groups[3].Value, CultureInfo.InvariantCulture) / 2,
+					float.Parse(button.Groups[2].Value, CultureInfo.InvariantCulture) + float.Parse(button.Groups[4].Value, CultureInfo.InvariantCulture) / 2));
 		}
 		throw new Exception("no button " + what + " in:\n" + output);
 	}
