@@ -380,7 +380,6 @@ public class GUIscript2 : MonoBehaviour {
 
 	public void Update () 
 	{
-	bool noHits = true;
 	if (whatLevelIsLoaded == "menu") this.SoundsMute();
 	if (!pausefunction && !stopMassPause)
 	{
@@ -394,15 +393,15 @@ public class GUIscript2 : MonoBehaviour {
 	Time.timeScale = 0;
 	pauseStyleSwitch = playStyle;
 	} 
-	if (Input.GetKeyUp(KeyCode.Escape) == noHits && whatLevelIsLoaded != "menu")
+	if (Input.GetKeyUp(KeyCode.Escape) && whatLevelIsLoaded != "menu")
 	{
     pausefunction = true;
     exitToMM = true;
-    if (volcanoPopup == noHits && whatLevelIsLoaded == "level3") 
+    if (volcanoPopup && whatLevelIsLoaded == "level3") 
 		{
 			CloseVolcanoPopup();
 		}
-	if(exitToMMvolcano == noHits && whatLevelIsLoaded == "level3")
+	if(exitToMMvolcano && whatLevelIsLoaded == "level3")
 		{
 		exitToMM = false;
 		exitToMMvolcano = false;
